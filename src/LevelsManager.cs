@@ -1,0 +1,176 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Activates the level for the current mode, spawns enemies and a health pack at spawn points near
+/// the player, and rate-limits hit sounds.
+/// </summary>
+public class LevelsManager : MonoBehaviour {
+	public static LevelsManager instance;
+	public Level[] Levels;
+
+	public int totalVehicleReachedBeforePlayer;
+
+	public int PlayerPosition;
+	public int PlayerLaps;
+	[HideInInspector]
+	public float startTime;
+	[HideInInspector]
+	public float endTime;
+	public int currentLevelsNumbersOfLaps = 2;
+	public int currentLevel;
+	public List<int> ranksList;
+
+	public GameObject freeModeLevel;
+	public List<GameObject> reserveEnemiesList;
+
+	public Transform[] survivalModeSpwanPoints;
+
+	[HideInInspector]
+	public Transform player;
+	public List<GameObject> effects;
+	private GameObject particle;
+
+	Transform bestTarget;
+	GameObject enemy;
+	public AudioSource effectAudioSource;
+	public AudioClip zombieHitSound;
+	public AudioClip playerHitSound;
+	public AudioClip healthAudioClip;
+
+	bool isHealthKitShown;
+	float hitTime;
+	float playerhitTime;
+
+	void Awake ()
+	{
+		reserveEnemiesList = new List<GameObject> ();
+		instance = this;
+		if (MConstants.CurrentGameMode == MConstants.GAME_MODES.FREE) {
+			freeModeLevel.SetActive (true);
+		} else {
+			// CurrentLevelNumber is 1-based, so Levels needs at least that many entries.
+			Levels [MConstants.CurrentLevelNumber - 1].gameObject.SetActive (true);
+		}
+		// Starting with its own transform means the first spawn search excludes none of the spawn
+		// points.
+		bestTarget = transform;
+	}
+	// Use this for initialization
+	void Start () {
+	}
+
+	public void SetStartTime ()
+	{
+		startTime = Time.time;
+	}
+
+	public void SetEndTime ()
+	{
+		endTime = Time.time;
+	}
+
+	public void PlayZombieHitSound ()
+	{
+		// Plays at most once per 0.5 seconds. The player hit below is limited to once per 0.8
+		// seconds.
+		if (Time.time > hitTime + 0.5f) {
+			hitTime = Time.time;
+			effectAudioSource.PlayOneShot (zombieHitSound);
+		}
+	}
+
+	public void PlayPlayerHitSound ()
+	{
+		if (Time.time > playerhitTime + 0.8f) {
+			playerhitTime = Time.time;
+			effectAudioSource.PlayOneShot (playerHitSound);
+		}
+	}
+
+	public void PlayHealthSound ()
+	{
+		effectAudioSource.PlayOneShot (healthAudioClip);
+	}
+
+	public void SpanEnemy ()
+	{
+		// Picks the nearest spawn point that is not the one used last time.
+		bestTarget = GetClosestEnemy (survivalModeSpwanPoints);
+		if (bestTarget && reserveEnemiesList.Count > 0) {
+			// The enemy is removed from the reserve list only when ActiveEnemy runs 0.5 seconds
+			// later, after the spawn effect has shown.
+			Invoke ("ActiveEnemy", 0.5f);
+			enemy = reserveEnemiesList [0];
+
+			// Each spawn takes the first effect off the list.
+			particle = effects [0];
+			effects.Remove (particle);
+			particle.transform.position = new Vector3 (bestTarget.position.x, -0.3f, bestTarget.position.z);
+			particle.SetActive (true);
+		}
+	}
+
+	void ActiveEnemy ()
+	{
+		reserveEnemiesList.Remove (enemy);
+		enemy.transform.position = bestTarget.position;
+		enemy.gameObject.SetActive (true);
+	}
+
+	Transform GetClosestEnemy (Transform[] enemies)
+	{
+		Transform closestTarget = null;
+		float closestDistanceSqr = Mathf.Infinity;
+		Vector3 currentPosition = player.position;
+		foreach (Transform potentialTarget in enemies) {
+			Vector3 directionToTarget = potentialTarget.position - currentPosition;
+			float dSqrToTarget = directionToTarget.sqrMagnitude;
+			// A squared distance above 80 skips points within about 8.9 units of the player. The
+			// result is null if no point qualifies.
+			if (potentialTarget.Equals (bestTarget) == false && dSqrToTarget < closestDistanceSqr && dSqrToTarget > 80) {
+				closestDistanceSqr = dSqrToTarget;
+				closestTarget = potentialTarget;
+			}
+		}
+		return closestTarget;
+	}
+
+	Transform GetEnemyInFront (Transform[] enemies)
+	{
+		Transform target = null;
+		float closestDistanceSqr = Mathf.Infinity;
+		Vector3 currentPosition = player.position;
+		foreach (Transform enemy in enemies) {
+			Vector3 directionToTarget = enemy.position - currentPosition;
+			float dSqrToTarget = directionToTarget.sqrMagnitude;
+			if (dSqrToTarget < closestDistanceSqr && dSqrToTarget > 80) {
+				Vector3 targetDir = enemy.position - player.position;
+				float angle = Vector3.Angle (targetDir, player.forward);
+				// Only points within 40 degrees of the player's facing count as in front.
+				if (angle < 40) {
+					closestDistanceSqr = dSqrToTarget;
+					target = enemy;
+				}
+			}
+		}
+		return target;
+	}
+
+	public void SpanHealthKit ()
+	{
+		// This flag is only ever set, so each LevelsManager spawns at most one health pack.
+		if (!isHealthKitShown) {
+			// Prefers a point ahead of the player and falls back to the nearest one.
+			Transform bestHealthPointTarget = GetEnemyInFront (survivalModeSpwanPoints);
+			if (bestHealthPointTarget == null) {
+				bestHealthPointTarget = GetClosestEnemy (survivalModeSpwanPoints);
+			}
+			if (bestHealthPointTarget) {
+				isHealthKitShown = true;
+				GameObject healthPack = ObjectPool.instance.GetObjectForType ("HealthPack", true);
+				healthPack.transform.position = new Vector3 (bestHealthPointTarget.position.x, 0, bestHealthPointTarget.position.z);
+			}
+		}
+	}
+}
