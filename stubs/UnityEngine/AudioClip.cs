@@ -1,0 +1,7 @@
+// Stand-in for Unity's AudioClip: an asset known by its name.
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+	}
+}

@@ -1,0 +1,17 @@
+// Stand-in for Unity's Component: what is attached to a GameObject.
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		public GameObject gameObject { get; internal set; }
+
+		public Transform transform {
+			get { return gameObject.transform; }
+		}
+
+		public T GetComponent<T> ()
+		{
+			return gameObject.GetComponent<T> ();
+		}
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for Unity's HideInInspector attribute.
+using System;
+
+namespace UnityEngine
+{
+	public class HideInInspector : Attribute
+	{
+	}
+}
