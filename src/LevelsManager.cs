@@ -58,6 +58,7 @@ public class LevelsManager : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
+		player = GameObject.FindGameObjectWithTag ("Player").transform;
 	}
 
 	public void SetStartTime ()
