@@ -134,6 +134,7 @@ public class GameOverMenuManager: MonoBehaviour {
 		if (MConstants.CurrentLevelNumber > MConstants.MaxLevelNumbers) {
 			MConstants.CurrentLevelNumber = MConstants.MaxLevelNumbers;
 		}
+		PlayerDataController.Instance.playerData.currentSelectLevel = MConstants.CurrentLevelNumber;
 		HudMenuManager.instance.loading.SetActive (true);
 		// Any CurrentEnvironment other than 1 to 3 loads no scene.
 		switch (PlayerDataController.Instance.playerData.CurrentEnvironment) {
@@ -213,12 +214,12 @@ public class GameOverMenuManager: MonoBehaviour {
 		SkipUI.SetActive (false);
 		// The cost matches the 500-gold threshold that shows the skip button.
 		PlayerDataController.Instance.playerData.PlayerGold -= 500;
-		PlayerDataController.Instance.Save ();
 		// Same unlock rule as a win: only skipping the furthest unlocked level advances progress.
-		if (MConstants.CurrentLevelNumber == PlayerDataController.Instance.playerData.LastUnlockedLevel) {
+		if (MConstants.CurrentLevelNumber == PlayerDataController.Instance.playerData.LastUnlockedLevel && MConstants.CurrentLevelNumber < MConstants.MaxLevelNumbers) {
 			PlayerDataController.Instance.playerData.LastUnlockedLevel++;
 			PlayerDataController.Instance.playerData.currentSelectLevel++;
 		}
+		PlayerDataController.Instance.Save ();
 		MConstants.CurrentLevelNumber = PlayerDataController.Instance.playerData.currentSelectLevel;
 		Retry ();
 	}

@@ -33,6 +33,7 @@ public class LevelsManager : MonoBehaviour {
 
 	Transform bestTarget;
 	GameObject enemy;
+	Queue<GameObject> spawningEnemies = new Queue<GameObject> ();
 	public AudioSource effectAudioSource;
 	public AudioClip zombieHitSound;
 	public AudioClip playerHitSound;
@@ -99,10 +100,13 @@ public class LevelsManager : MonoBehaviour {
 		// Picks the nearest spawn point that is not the one used last time.
 		bestTarget = GetClosestEnemy (survivalModeSpwanPoints);
 		if (bestTarget && reserveEnemiesList.Count > 0) {
-			// The enemy is removed from the reserve list only when ActiveEnemy runs 0.5 seconds
-			// later, after the spawn effect has shown.
+			// The enemy leaves the reserve list and takes the spawn point now, and ActiveEnemy shows
+			// it 0.5 seconds later, after the spawn effect has shown.
 			Invoke ("ActiveEnemy", 0.5f);
 			enemy = reserveEnemiesList [0];
+			reserveEnemiesList.Remove (enemy);
+			enemy.transform.position = bestTarget.position;
+			spawningEnemies.Enqueue (enemy);
 
 			// Each spawn takes the first effect off the list.
 			particle = effects [0];
@@ -114,8 +118,7 @@ public class LevelsManager : MonoBehaviour {
 
 	void ActiveEnemy ()
 	{
-		reserveEnemiesList.Remove (enemy);
-		enemy.transform.position = bestTarget.position;
+		enemy = spawningEnemies.Dequeue ();
 		enemy.gameObject.SetActive (true);
 	}
 

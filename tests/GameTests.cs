@@ -110,6 +110,13 @@ public class GameTests
 		Assert.False (menu.gameObject.activeSelf);
 		SceneManager.Run (0.2f);
 		Assert.True (menu.WinUI.activeSelf);
+		Begin ();
+		GameObject[] reserve = Levels.reserveEnemiesList.ToArray ();
+		Hud.EnemyKilled ();
+		Hud.EnemyKilled ();
+		SceneManager.Run (0.6f);
+		Assert.All (reserve, enemy => Assert.True (enemy.activeSelf));
+		Assert.NotEqual (reserve [0].transform.position, reserve [1].transform.position);
 	}
 
 	[Fact]
@@ -241,6 +248,11 @@ public class GameTests
 		Assert.True (Levels.Levels [1].gameObject.activeSelf);
 		menu.NextLevel ();
 		Assert.Equal (2, MConstants.CurrentLevelNumber);
+		menu = Begin (level: 3);
+		MConstants.CurrentLevelNumber = Data.currentSelectLevel = 1;
+		Win ();
+		menu.NextLevel ();
+		Assert.Equal (2, Data.currentSelectLevel);
 	}
 
 	[Fact]
@@ -269,6 +281,13 @@ public class GameTests
 		Assert.Equal (2, Data.LastUnlockedLevel);
 		Assert.Equal (2, MConstants.CurrentLevelNumber);
 		Assert.Equal (MConstants.Env_1, SceneManager.requestedScene);
+		GameScene.OpenMenu (false);
+		Assert.Equal (2, Data.LastUnlockedLevel);
+		menu = Begin (level: 15, gold: 500);
+		Hud.doDamage (100);
+		menu.skipButtonClick ();
+		menu.skipLevelYesClick ();
+		Assert.Equal (15, Data.LastUnlockedLevel);
 	}
 
 	[Fact]
