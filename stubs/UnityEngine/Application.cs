@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		public static string persistentDataPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "CarGame");
+		public static string persistentDataPath = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "CarGame");
 		public static string openedURL;
 
 		public static void LoadLevel (string name)
