@@ -12,7 +12,7 @@ public class EnemySelfCreater : MonoBehaviour
    {
       // Counted for every spawn point, reserve enemies included, even though they start hidden.
       HudMenuManager.TotalEnemiesToKill++;
-      GameObject enemySpwaned = (GameObject)Instantiate(enemy, transform.position+Vector3.up, transform.rotation);
+      GameObject enemySpwaned = Instantiate(enemy, transform.position+Vector3.up, transform.rotation);
       if (enemySpwaned.GetComponent<EnemyScript>())
       {
          enemySpwaned.GetComponent<EnemyScript>().isRunningMode = isRunningMode;

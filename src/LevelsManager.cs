@@ -119,7 +119,7 @@ public class LevelsManager : MonoBehaviour {
 	void ActiveEnemy ()
 	{
 		enemy = spawningEnemies.Dequeue ();
-		enemy.gameObject.SetActive (true);
+		enemy.SetActive (true);
 	}
 
 	Transform GetClosestEnemy (Transform[] enemies)

@@ -24,7 +24,7 @@ public class ObjectPool : MonoBehaviour {
 		GameObject original = pooledObjects.Find (pooled => pooled.name == objectType);
 		if (onlyPooled || original == null)
 			return null;
-		GameObject copy = (GameObject)Instantiate (original, original.transform.position, original.transform.rotation);
+		GameObject copy = Instantiate (original, original.transform.position, original.transform.rotation);
 		copy.name = objectType;
 		pooledObjects.Add (copy);
 		return copy;

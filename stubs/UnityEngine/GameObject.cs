@@ -12,10 +12,6 @@ namespace UnityEngine
 
 		public bool activeSelf { get; private set; } = true;
 
-		public GameObject gameObject {
-			get { return this; }
-		}
-
 		public Transform transform {
 			get { return GetComponent<Transform> (); }
 		}

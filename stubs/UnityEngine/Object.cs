@@ -10,9 +10,9 @@ namespace UnityEngine
 			return exists != null;
 		}
 
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject source = (GameObject)original;
+			GameObject source = original as GameObject;
 			GameObject copy = new GameObject (source.name + "(Clone)");
 			copy.tag = source.tag;
 			copy.SetActive (false);
@@ -22,7 +22,7 @@ namespace UnityEngine
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			copy.SetActive (source.activeSelf);
-			return copy;
+			return copy as T;
 		}
 	}
 }
