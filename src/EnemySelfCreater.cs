@@ -12,17 +12,17 @@ public class EnemySelfCreater : MonoBehaviour
    {
       // Counted for every spawn point, reserve enemies included, even though they start hidden.
       HudMenuManager.TotalEnemiesToKill++;
-      GameObject enemySpwaned = Instantiate(enemy, transform.position+Vector3.up, transform.rotation);
-      if (enemySpwaned.GetComponent<EnemyScript>())
+      GameObject spawnedEnemy = Instantiate(enemy, transform.position+Vector3.up, transform.rotation);
+      if (spawnedEnemy.GetComponent<EnemyScript>())
       {
-         enemySpwaned.GetComponent<EnemyScript>().isRunningMode = isRunningMode;
-         enemySpwaned.GetComponent<EnemyScript>().SpeedMoveSpeed = SpeedMoveSpeed;
+         spawnedEnemy.GetComponent<EnemyScript>().isRunningMode = isRunningMode;
+         spawnedEnemy.GetComponent<EnemyScript>().SpeedMoveSpeed = SpeedMoveSpeed;
       }
       if (isReserveEnemy)
       {
-         LevelsManager.instance.reserveEnemiesList.Add(enemySpwaned);
+         LevelsManager.instance.reserveEnemiesList.Add(spawnedEnemy);
          // Hidden right after spawning, so it stays inactive until reactivated.
-         enemySpwaned.SetActive(false);
+         spawnedEnemy.SetActive(false);
       }
    }
    

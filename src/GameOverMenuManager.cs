@@ -26,7 +26,7 @@ public class GameOverMenuManager: MonoBehaviour {
 	public Image[] starsList;
 	public Sprite[] starsSpriteList;
 
-	int lastLevel;
+	int lastLevelIndex;
 
 	void OnEnable ()
 	{
@@ -76,7 +76,7 @@ public class GameOverMenuManager: MonoBehaviour {
 		}
 		// This is captured before the unlock below increments currentSelectLevel, so setStars
 		// shows the level just played.
-		lastLevel = PlayerDataController.Instance.playerData.currentSelectLevel - 1;
+		lastLevelIndex = PlayerDataController.Instance.playerData.currentSelectLevel - 1;
 		// The first star appears after 1 second, and each further one 0.5 seconds later.
 		Invoke ("setStars", 1);
 
@@ -120,7 +120,7 @@ public class GameOverMenuManager: MonoBehaviour {
 		// Each call sets one star image. Indexes below the stored count get sprite 0, the rest get
 		// sprite 1.
 		if (starsCount < starsList.Length) {
-			if (starsCount < PlayerDataController.Instance.playerData.StarsList [lastLevel])
+			if (starsCount < PlayerDataController.Instance.playerData.StarsList [lastLevelIndex])
 				starsList [starsCount].sprite = starsSpriteList [0];
 			else
 				starsList [starsCount].sprite = starsSpriteList [1];

@@ -44,9 +44,9 @@ public class HudMenuManager: MonoBehaviour {
 	{
         // The fill is health as a fraction of MAX_HEALTH, for example 40 gives 0.4.
         PlayerHealth.fillAmount = currentHealth / MAX_HEALTH;
-		//when health is lessthan 50 span first aid kits
+		//when health is lessthan 50 spawn first aid kits
 		if (currentHealth < 50)
-			LevelsManager.instance.SpanHealthKit ();
+			LevelsManager.instance.SpawnHealthKit ();
 	}
 
 	public void doDamage ()
@@ -131,12 +131,12 @@ public class HudMenuManager: MonoBehaviour {
 		if (TotalEnemiesKilled >= TotalEnemiesToKill && MConstants.CurrentGameMode != MConstants.GAME_MODES.FREE) {
 			GameComplete ();
 		} else {
-			LevelsManager.instance.SpanEnemy ();
+			LevelsManager.instance.SpawnEnemy ();
 		}
 
 	}
 
-	void FreezVehicle ()
+	void FreezeVehicle ()
 	{
 		GameObject player = GameObject.FindGameObjectWithTag ("Player");
 		if (player) {
@@ -150,7 +150,7 @@ public class HudMenuManager: MonoBehaviour {
 		MConstants.isGameOver = true;
 		// The vehicle freezes after 1.5 seconds and the menu opens after 4, so the last moments
 		// play out.
-		Invoke ("FreezVehicle", 1.5f);
+		Invoke ("FreezeVehicle", 1.5f);
 		Invoke ("GameOver", 4f);
 	}
 

@@ -31,7 +31,7 @@ public class LevelsManager : MonoBehaviour {
 	public List<GameObject> effects;
 	private GameObject particle;
 
-	Transform bestTarget;
+	Transform lastSpawnPoint;
 	GameObject enemy;
 	Queue<GameObject> spawningEnemies = new Queue<GameObject> ();
 	public AudioSource effectAudioSource;
@@ -41,7 +41,7 @@ public class LevelsManager : MonoBehaviour {
 
 	bool isHealthKitShown;
 	float hitTime;
-	float playerhitTime;
+	float playerHitTime;
 
 	void Awake ()
 	{
@@ -55,7 +55,7 @@ public class LevelsManager : MonoBehaviour {
 		}
 		// Starting with its own transform means the first spawn search excludes none of the spawn
 		// points.
-		bestTarget = transform;
+		lastSpawnPoint = transform;
 	}
 	// Use this for initialization
 	void Start () {
@@ -84,8 +84,8 @@ public class LevelsManager : MonoBehaviour {
 
 	public void PlayPlayerHitSound ()
 	{
-		if (Time.time > playerhitTime + 0.8f) {
-			playerhitTime = Time.time;
+		if (Time.time > playerHitTime + 0.8f) {
+			playerHitTime = Time.time;
 			effectAudioSource.PlayOneShot (playerHitSound);
 		}
 	}
@@ -95,23 +95,23 @@ public class LevelsManager : MonoBehaviour {
 		effectAudioSource.PlayOneShot (healthAudioClip);
 	}
 
-	public void SpanEnemy ()
+	public void SpawnEnemy ()
 	{
 		// Picks the nearest spawn point that is not the one used last time.
-		bestTarget = GetClosestEnemy (survivalModeSpwanPoints);
-		if (bestTarget && reserveEnemiesList.Count > 0) {
+		lastSpawnPoint = GetClosestSpawnPoint (survivalModeSpwanPoints);
+		if (lastSpawnPoint && reserveEnemiesList.Count > 0) {
 			// The enemy leaves the reserve list and takes the spawn point now, and ActiveEnemy shows
 			// it 0.5 seconds later, after the spawn effect has shown.
 			Invoke ("ActiveEnemy", 0.5f);
 			enemy = reserveEnemiesList [0];
 			reserveEnemiesList.Remove (enemy);
-			enemy.transform.position = bestTarget.position;
+			enemy.transform.position = lastSpawnPoint.position;
 			spawningEnemies.Enqueue (enemy);
 
 			// Each spawn takes the first effect off the list.
 			particle = effects [0];
 			effects.Remove (particle);
-			particle.transform.position = new Vector3 (bestTarget.position.x, -0.3f, bestTarget.position.z);
+			particle.transform.position = new Vector3 (lastSpawnPoint.position.x, -0.3f, lastSpawnPoint.position.z);
 			particle.SetActive (true);
 		}
 	}
@@ -122,17 +122,17 @@ public class LevelsManager : MonoBehaviour {
 		enemy.SetActive (true);
 	}
 
-	Transform GetClosestEnemy (Transform[] enemies)
+	Transform GetClosestSpawnPoint (Transform[] spawnPoints)
 	{
 		Transform closestTarget = null;
 		float closestDistanceSqr = Mathf.Infinity;
 		Vector3 currentPosition = player.position;
-		foreach (Transform potentialTarget in enemies) {
+		foreach (Transform potentialTarget in spawnPoints) {
 			Vector3 directionToTarget = potentialTarget.position - currentPosition;
 			float dSqrToTarget = directionToTarget.sqrMagnitude;
 			// A squared distance above 80 skips points within about 8.9 units of the player. The
 			// result is null if no point qualifies.
-			if (potentialTarget.Equals (bestTarget) == false && dSqrToTarget < closestDistanceSqr && dSqrToTarget > 80) {
+			if (potentialTarget.Equals (lastSpawnPoint) == false && dSqrToTarget < closestDistanceSqr && dSqrToTarget > 80) {
 				closestDistanceSqr = dSqrToTarget;
 				closestTarget = potentialTarget;
 			}
@@ -140,35 +140,35 @@ public class LevelsManager : MonoBehaviour {
 		return closestTarget;
 	}
 
-	Transform GetEnemyInFront (Transform[] enemies)
+	Transform GetSpawnPointInFront (Transform[] spawnPoints)
 	{
 		Transform target = null;
 		float closestDistanceSqr = Mathf.Infinity;
 		Vector3 currentPosition = player.position;
-		foreach (Transform enemy in enemies) {
-			Vector3 directionToTarget = enemy.position - currentPosition;
+		foreach (Transform spawnPoint in spawnPoints) {
+			Vector3 directionToTarget = spawnPoint.position - currentPosition;
 			float dSqrToTarget = directionToTarget.sqrMagnitude;
 			if (dSqrToTarget < closestDistanceSqr && dSqrToTarget > 80) {
-				Vector3 targetDir = enemy.position - player.position;
+				Vector3 targetDir = spawnPoint.position - player.position;
 				float angle = Vector3.Angle (targetDir, player.forward);
 				// Only points within 40 degrees of the player's facing count as in front.
 				if (angle < 40) {
 					closestDistanceSqr = dSqrToTarget;
-					target = enemy;
+					target = spawnPoint;
 				}
 			}
 		}
 		return target;
 	}
 
-	public void SpanHealthKit ()
+	public void SpawnHealthKit ()
 	{
 		// This flag is only ever set, so each LevelsManager spawns at most one health pack.
 		if (!isHealthKitShown) {
 			// Prefers a point ahead of the player and falls back to the nearest one.
-			Transform bestHealthPointTarget = GetEnemyInFront (survivalModeSpwanPoints);
+			Transform bestHealthPointTarget = GetSpawnPointInFront (survivalModeSpwanPoints);
 			if (bestHealthPointTarget == null) {
-				bestHealthPointTarget = GetClosestEnemy (survivalModeSpwanPoints);
+				bestHealthPointTarget = GetClosestSpawnPoint (survivalModeSpwanPoints);
 			}
 			if (bestHealthPointTarget) {
 				isHealthKitShown = true;
