@@ -112,7 +112,7 @@ public class GameOverMenuManager: MonoBehaviour {
 		}
 
 		UnityAnalyticsScript.instance.AddUnityEvent ("LevelEnd", new Dictionary<string, object> {
-			{ "Level", ("" + MConstants.CurrentLevelNumber) },{ "WinOrLoose", ("" + winOrLose) }
+			{ "Level", MConstants.CurrentLevelNumber.ToString () },{ "WinOrLoose", winOrLose }
 		});
 	}
 	void setStars ()
