@@ -225,10 +225,10 @@ public class GameTests
 	public void RetryKeepsTheLevelInRangeAndReloadsTheEnvironmentWithAReadyAd ()
 	{
 		GameOverMenuManager menu = Begin ();
-		MConstants.CurrentLevelNumber = 16;
+		MConstants.CurrentLevelNumber = MConstants.MaxLevelNumbers + 1;
 		Data.CurrentEnvironment = 4;
 		menu.Retry ();
-		Assert.Equal (15, MConstants.CurrentLevelNumber);
+		Assert.Equal (MConstants.MaxLevelNumbers, MConstants.CurrentLevelNumber);
 		Assert.Null (SceneManager.requestedScene);
 		Data.CurrentEnvironment = 2;
 		Advertisement.isLoaded = true;
@@ -261,7 +261,7 @@ public class GameTests
 		GameOverMenuManager menu = Begin (gold: 499);
 		Hud.doDamage (100);
 		Assert.False (menu.skipButton.activeSelf);
-		menu = Begin (level: 15, gold: 500);
+		menu = Begin (level: MConstants.MaxLevelNumbers, gold: 500);
 		Win ();
 		Assert.False (menu.skipButton.activeSelf);
 		menu = Begin (level: 2, gold: 500);
@@ -283,11 +283,11 @@ public class GameTests
 		Assert.Equal (MConstants.Env_1, SceneManager.requestedScene);
 		GameScene.OpenMenu (false);
 		Assert.Equal (2, Data.LastUnlockedLevel);
-		menu = Begin (level: 15, gold: 500);
+		menu = Begin (level: MConstants.MaxLevelNumbers, gold: 500);
 		Hud.doDamage (100);
 		menu.skipButtonClick ();
 		menu.skipLevelYesClick ();
-		Assert.Equal (15, Data.LastUnlockedLevel);
+		Assert.Equal (MConstants.MaxLevelNumbers, Data.LastUnlockedLevel);
 	}
 
 	[Fact]
@@ -307,9 +307,9 @@ public class GameTests
 		MConstants.CurrentLevelNumber = 1;
 		Win ();
 		Assert.Equal (2, Data.LastUnlockedLevel);
-		menu = Begin (level: 15);
+		menu = Begin (level: MConstants.MaxLevelNumbers);
 		Win ();
-		Assert.Equal (15, Data.LastUnlockedLevel);
+		Assert.Equal (MConstants.MaxLevelNumbers, Data.LastUnlockedLevel);
 		menu = Begin (level: 2);
 		Win ();
 		Assert.Equal (3, Data.LastUnlockedLevel);
